@@ -835,6 +835,7 @@ namespace Torvoza.Brineren.CommissionGoods
 			this.gvGoodsPerventage.GridControl = this.devGridControl2;
 			this.gvGoodsPerventage.Name = "gvGoodsPerventage";
 			this.gvGoodsPerventage.OptionsView.ShowGroupPanel = false;
+			this.gvGoodsPerventage.KeyDown += new System.Windows.Forms.KeyEventHandler(this.gvGoodsPerventage_KeyDown);
 			// 
 			// frmGoodsPercentage
 			// 
