@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
@@ -28,6 +29,9 @@ namespace DevExpress.XtraGrid
             get { return _MainView; }
             set { _MainView = value; ((GridView)value).GridControl = this; }
         }
+
+        internal static List<DataGridViewColumn> VisibleColumns(DataGridView grid) =>
+            grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex).ToList();
 
         // Keys reach the view first, also while a cell is being edited; a key it handles goes no further.
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
@@ -68,14 +72,7 @@ namespace DevExpress.XtraGrid.Columns
             set { List<DataGridViewColumn> visibles = Visibles(); _Column.DisplayIndex = visibles[Math.Min(value, visibles.Count - 1)].DisplayIndex; }
         }
 
-        private List<DataGridViewColumn> Visibles()
-        {
-            List<DataGridViewColumn> visibles = new List<DataGridViewColumn>();
-            for (DataGridViewColumn c = _Column.DataGridView.Columns.GetFirstColumn(DataGridViewElementStates.Visible); c != null;
-                c = _Column.DataGridView.Columns.GetNextColumn(c, DataGridViewElementStates.Visible, DataGridViewElementStates.None))
-                visibles.Add(c);
-            return visibles;
-        }
+        private List<DataGridViewColumn> Visibles() => GridControl.VisibleColumns(_Column.DataGridView);
     }
 
     public class GridColumnCollection
@@ -143,9 +140,10 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public class GridView : BaseView
     {
-        // No row is focused yet: a new data source always reports its focused row.
-        private const int Unfocused = -2;
-        private int _Focused = Unfocused;
+        // A new data source always reports its focused row.
+        private static readonly object Unset = new object();
+        private object _FocusedRow = Unset;
+        private int _Focused = -1;
         private GridControl _GridControl;
 
         public GridView() { OptionsBehavior = new GridOptionsBehavior { View = this }; }
@@ -164,7 +162,12 @@ namespace DevExpress.XtraGrid.Views.Grid
                 if (_GridControl == value) return;
                 _GridControl = value;
                 value.CurrentCellChanged += (sender, e) => CheckFocusedRow();
-                value.DataSourceChanged += (sender, e) => { _Focused = Unfocused; CheckFocusedRow(); };
+                value.DataSourceChanged += (sender, e) =>
+                {
+                    _FocusedRow = Unset;
+                    if (value.CurrentCell == null) MoveFirst();
+                    CheckFocusedRow();
+                };
             }
         }
 
@@ -193,10 +196,14 @@ namespace DevExpress.XtraGrid.Views.Grid
             MoveLast();
         }
 
-        public void MoveLast()
+        public void MoveLast() { FocusRow(RowCount - 1); }
+
+        private void MoveFirst() { FocusRow(0); }
+
+        private void FocusRow(int rowHandle)
         {
-            DataGridViewColumn column = GridControl.CurrentCell?.OwningColumn ?? GridControl.Columns.GetFirstColumn(DataGridViewElementStates.Visible);
-            if (RowCount > 0 && column != null) GridControl.CurrentCell = GridControl.Rows[RowCount - 1].Cells[column.Index];
+            DataGridViewColumn column = GridControl.CurrentCell?.OwningColumn ?? GridControl.VisibleColumns(GridControl).FirstOrDefault();
+            if (rowHandle >= 0 && rowHandle < RowCount && column != null) GridControl.CurrentCell = GridControl.Rows[rowHandle].Cells[column.Index];
         }
 
         public void CloseEditor() { GridControl.EndEdit(); }
@@ -211,11 +218,15 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         internal void RaiseKeyDown(KeyEventArgs e) { KeyDown?.Invoke(this, e); }
 
+        // Raised once the focused row is another data row, not while the grid is still filling or removing rows.
         private void CheckFocusedRow()
         {
+            DataRow row = GetFocusedDataRow();
+            if (RowCount > 0 && row == null || row == _FocusedRow && FocusedRowHandle == _Focused) return;
             int previous = _Focused;
             _Focused = FocusedRowHandle;
-            if (previous != _Focused) FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(previous, _Focused));
+            _FocusedRow = row;
+            FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(previous, _Focused));
         }
     }
 }
