@@ -30,6 +30,21 @@ namespace DevExpress.XtraGrid
             set { _MainView = value; ((GridView)value).GridControl = this; }
         }
 
+        // The grid makes its columns anew when its window is made; they keep the settings they had.
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            List<DataGridViewColumn> kept = Columns.Cast<DataGridViewColumn>().OrderBy(c => c.DisplayIndex).ToList();
+            base.OnHandleCreated(e);
+            foreach (DataGridViewColumn old in kept)
+            {
+                DataGridViewColumn column = Columns.Cast<DataGridViewColumn>().FirstOrDefault(c => c.DataPropertyName == old.DataPropertyName);
+                if (column == null || column == old) continue;
+                column.HeaderText = old.HeaderText;
+                column.Visible = old.Visible;
+                column.DisplayIndex = old.DisplayIndex;
+            }
+        }
+
         internal static List<DataGridViewColumn> VisibleColumns(DataGridView grid) =>
             grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex).ToList();
 

@@ -52,9 +52,11 @@ public class SheetTests : FormDriver
         Focus(List, 1, "CommissionID");
         Assert.Equal("CA2", Find<TextEdit>("txtCommissionID").Text);
         Assert.Equal("2026-07-01", Find<TextEdit>("dtEffectiveDate").Text);
+        Find<TabControl>("xtraTabControl1").SelectedIndex = 1;
         Assert.Equal(2, Goods.Rows.Count);
         Assert.Equal("儿童外套", Cell(Goods, 1, "Goods_Name"));
         Assert.Equal("发货公司占比", Goods.Columns["DeliveryPercentage"].HeaderText);
+        Assert.False(Goods.Columns["CommissionID"].Visible);
     }
 
     private void NewSheet(string from, string to, params string[] goods)

@@ -37,7 +37,6 @@ namespace Torvoza.Controls
 			this.devGridControl1.ViewCollection.Add(this.devGridView1);
 			this.devGridView1.OptionsBehavior.Editable = false;
 			this.popupMenuContext = new PopupMenu();
-			this.devGridControl1.ContextMenuStrip = this.popupMenuContext;
 			this.panelControl1 = new PanelControl { Name = "panelControl1", Dock = DockStyle.Bottom };
 			this.xtraTabPage1 = new XtraTabPage { Name = "xtraTabPage1", Text = "列表" };
 			this.xtraTabPage1.Controls.Add(this.devGridControl1);
