@@ -180,7 +180,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 value.DataSourceChanged += (sender, e) =>
                 {
                     _FocusedRow = Unset;
-                    if (value.CurrentCell == null) MoveFirst();
+                    if (value.CurrentCell == null) FocusRow(0);
                     CheckFocusedRow();
                 };
             }
@@ -212,8 +212,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         public void MoveLast() { FocusRow(RowCount - 1); }
-
-        private void MoveFirst() { FocusRow(0); }
 
         private void FocusRow(int rowHandle)
         {

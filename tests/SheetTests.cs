@@ -85,20 +85,16 @@ public class SheetTests : FormDriver
         NewSheet("2026-01-01", "2026-06-30", "G001,60,40", "G002,50,50");
         Click("保存");
         Assert.Empty(Said);
-        DataRowAssert(Rows("SELECT * FROM KS2_Commission").Rows.Cast<System.Data.DataRow>().Single(), id);
-        Assert.Equal(2, Rows("SELECT * FROM KS2_CommissionGoods WHERE CommissionID = @p0", id).Rows.Count);
-        Assert.Equal(id, Cell(List, 0, "CommissionID"));
-        Assert.False(Item("保存").Enabled);
-        Assert.True(Item("新增").Enabled);
-    }
-
-    private static void DataRowAssert(System.Data.DataRow header, string id)
-    {
+        System.Data.DataRow header = Rows("SELECT * FROM KS2_Commission").Rows.Cast<System.Data.DataRow>().Single();
         Assert.Equal(id, header["CommissionID"]);
         Assert.Equal("admin", header["Operator"]);
         Assert.IsType<DateTime>(header["InputDate"]);
         Assert.IsType<DateTime>(header["UpdateDate"]);
         Assert.Equal(new DateTime(2026, 6, 30), header["ExpiryDate"]);
+        Assert.Equal(2, Rows("SELECT * FROM KS2_CommissionGoods WHERE CommissionID = @p0", id).Rows.Count);
+        Assert.Equal(id, Cell(List, 0, "CommissionID"));
+        Assert.False(Item("保存").Enabled);
+        Assert.True(Item("新增").Enabled);
     }
 
     [Fact]

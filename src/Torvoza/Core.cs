@@ -22,7 +22,7 @@ namespace Torvoza.Core
 	{
 		public static DataTable Query(string sql, params object[] values)
 		{
-			using (SqliteConnection connection = new SqliteConnection(ConfigurationManager.ConnectionStrings["Torvoza"].ConnectionString))
+			using (SqliteConnection connection = Connect())
 			{
 				DataTable table = new DataTable();
 				new SqliteDataAdapter(Command(connection, sql, values)).Fill(table);
@@ -33,7 +33,7 @@ namespace Torvoza.Core
 		/// <summary>Runs the statements that <paramref name="statements"/> gives in one transaction.</summary>
 		public static void Execute(Action<SqlStatement> statements)
 		{
-			using (SqliteConnection connection = new SqliteConnection(ConfigurationManager.ConnectionStrings["Torvoza"].ConnectionString))
+			using (SqliteConnection connection = Connect())
 			{
 				connection.Open();
 				using (SqliteTransaction transaction = connection.BeginTransaction())
@@ -43,6 +43,8 @@ namespace Torvoza.Core
 				}
 			}
 		}
+
+		private static SqliteConnection Connect() => new SqliteConnection(ConfigurationManager.ConnectionStrings["Torvoza"].ConnectionString);
 
 		private static SqliteCommand Command(SqliteConnection connection, string sql, object[] values)
 		{
