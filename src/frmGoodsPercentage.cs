@@ -126,7 +126,7 @@ namespace Torvoza.Brineren.CommissionGoods
 				//非首次加载界面
 			else
 			{
-				// If the lookup returns no header, the previous sheet's values are left in place.
+				// If the lookup returns no header, no sheet is shown.
 				if(ds.Tables[0].Rows.Count>0)
 				{
 					//如果有数据但单据记录数=0
@@ -150,6 +150,11 @@ namespace Torvoza.Brineren.CommissionGoods
 						
 						_DsMain.Tables[1].Rows.Add(dr);
 					}
+				}
+				else
+				{
+					_DsMain.Tables[0].Clear();
+					_DsMain.Tables[1].Clear();
 				}
 			}
             this.devGridControl2.DataSource = _DsMain.Tables[1];
@@ -446,6 +451,8 @@ namespace Torvoza.Brineren.CommissionGoods
 		//修改
 		private void ToolbarModify_Click(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
+            // With no sheet shown there is nothing to modify.
+            if (_DsMain == null || _DsMain.Tables[0].Rows.Count == 0) return;
             this.CurrentEditStatus=EditStatus.Edit;
 			SetControlStatus(EditStatus.Edit);
             xtraTabControl1.SelectedTabPageIndex = 1;
@@ -528,12 +535,15 @@ namespace Torvoza.Brineren.CommissionGoods
 
             frm.FilterTagID = LanguageManager.GetLanguage("Common", "GoodsOrZhuJiMa");//输入货号或助记码
 
+            using (frm)
+            {
                 // Cancelling the picker leaves the row untouched.
                 if (frm.ShowDialog() != DialogResult.OK) return;
                 goodsID = ConvertService.ConvertToString(frm.DataRowReturn["GoodsID"]);
                 DataRow dr = this.gvGoodsPerventage.GetDataRow(this.gvGoodsPerventage.FocusedRowHandle);
                 dr["Goods_No"] = goodsID;
                 InitGoods(goodsID, dr);
+            }
         }
         /// <summary>
         /// 选择货品后明细行的处理

@@ -36,10 +36,14 @@ namespace DevExpress.XtraEditors
         {
             Properties = properties;
             properties.Owner = this;
-            // The editors hand each change of EditValue to the bound row at once.
+            // The editors hand each change of EditValue to the bound row at once, and show no value
+            // while the bound list is empty.
             DataBindings.CollectionChanged += (sender, e) =>
             {
-                if (e.Element is Binding binding) binding.DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged;
+                if (!(e.Element is Binding binding)) return;
+                binding.DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged;
+                if ((binding.DataSource as IListSource)?.GetList() is IBindingList list)
+                    list.ListChanged += (source, change) => { if (list.Count == 0) EditValue = null; };
             };
         }
 

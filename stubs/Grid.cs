@@ -177,6 +177,8 @@ namespace DevExpress.XtraGrid.Views.Grid
                 if (_GridControl == value) return;
                 _GridControl = value;
                 value.CurrentCellChanged += (sender, e) => CheckFocusedRow();
+                // A removed focused row hands the focus on to the row now in its place, or to the last row.
+                value.RowsRemoved += (sender, e) => { if (_FocusedRow is DataRow && GetFocusedDataRow() == null) { MoveLast(); CheckFocusedRow(); } };
                 value.DataSourceChanged += (sender, e) =>
                 {
                     _FocusedRow = Unset;

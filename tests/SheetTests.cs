@@ -174,6 +174,14 @@ public class SheetTests : FormDriver
         Assert.Empty(Rows("SELECT * FROM KS2_CommissionGoods WHERE CommissionID = 'CA1'").Rows);
         Assert.Equal("CA2", Cell(List, 0, "CommissionID"));
         Assert.Equal(1, List.Rows.Count);
+
+        Assert.Equal("CA2", Find<TextEdit>("txtCommissionID").Text);
+        Click("删除", "Yes");
+        Assert.Equal(0, List.Rows.Count);
+        Assert.Equal("", Find<TextEdit>("txtCommissionID").Text);
+        Assert.Equal(0, Goods.Rows.Count);
+        Click("修改");
+        Assert.False(Item("保存").Enabled);
     }
 
     [Fact]
