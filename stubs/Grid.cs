@@ -178,7 +178,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 _GridControl = value;
                 value.CurrentCellChanged += (sender, e) => CheckFocusedRow();
                 // A removed focused row hands the focus on to the row now in its place, or to the last row.
-                value.RowsRemoved += (sender, e) => { if (_FocusedRow is DataRow && GetFocusedDataRow() == null) { MoveLast(); CheckFocusedRow(); } };
+                value.RowsRemoved += (sender, e) => { if (_FocusedRow is DataRow && GetFocusedDataRow() == null) { FocusRow(Math.Min(_Focused, RowCount - 1)); CheckFocusedRow(); } };
                 value.DataSourceChanged += (sender, e) =>
                 {
                     _FocusedRow = Unset;
