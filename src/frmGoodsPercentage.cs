@@ -35,7 +35,7 @@ namespace Torvoza.Brineren.CommissionGoods
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel2;
         private DevExpress.XtraEditors.GroupControl groupControl1;
         private Torvoza.Controls.DevGridControl devGridControl2;
-        private DevExpress.XtraGrid.Views.Grid.GridView gvGoodsPerventage;
+        private DevExpress.XtraGrid.Views.Grid.GridView gvGoodsPercentage;
 
 
         #endregion
@@ -60,10 +60,10 @@ namespace Torvoza.Brineren.CommissionGoods
         {
             // Captions are reapplied on every data source change, because the column set comes
             // from the bound table.
-            GenericCommon.GridViewSetCaption(gvGoodsPerventage, "货品比例历史", "Goods_No,Goods_Name,CompanyPercentage,DeliveryPercentage".Split(','), "货号,货品名称,公司占比,发货公司占比".Split(','));
+            GenericCommon.GridViewSetCaption(gvGoodsPercentage, "货品比例历史", "Goods_No,Goods_Name,CompanyPercentage,DeliveryPercentage".Split(','), "货号,货品名称,公司占比,发货公司占比".Split(','));
             // Every detail row carries the sheet ID, so that column is hidden.
-            gvGoodsPerventage.Columns["CommissionID"].Visible = false;
-            gvGoodsPerventage.Columns["Goods_Name"].VisibleIndex = 1;
+            gvGoodsPercentage.Columns["CommissionID"].Visible = false;
+            gvGoodsPercentage.Columns["Goods_Name"].VisibleIndex = 1;
         }
 
 		private void devGridControl1_DataSourceChanged(object sender, EventArgs e)
@@ -190,7 +190,7 @@ namespace Torvoza.Brineren.CommissionGoods
 		{
 			// The controls listed here are skipped by GenericCommon.SetControlStatus and are set
 			// explicitly per state.
-			Control[] contrlsException=new System.Windows.Forms.Control[]{
+			Control[] controlsException=new System.Windows.Forms.Control[]{
 				this.btnFind,
 				this.devGridControl1,
                 this.goodsPercentageFilter1,
@@ -200,28 +200,28 @@ namespace Torvoza.Brineren.CommissionGoods
 			switch(currentEditStatus)
 			{
 				case EditStatus.None:
-					GenericCommon.SetControlStatus(this.tableLayoutPanel2.Controls,false,contrlsException);
+					GenericCommon.SetControlStatus(this.tableLayoutPanel2.Controls,false,controlsException);
 					// Browsing keeps the list and the search button usable while the sheet fields
 					// stay locked.
 					this.devGridControl1.Enabled=true;
 					this.btnFind.Enabled=true;
-					this.gvGoodsPerventage.OptionsBehavior.Editable = false;
+					this.gvGoodsPercentage.OptionsBehavior.Editable = false;
 					break;
 					//修改
 				case EditStatus.Edit:
-					GenericCommon.SetControlStatus(this.tableLayoutPanel2.Controls,true,contrlsException);
+					GenericCommon.SetControlStatus(this.tableLayoutPanel2.Controls,true,controlsException);
 					// While editing, the list is disabled so the focused row cannot change and
 					// reload ShowData mid-edit.
 					this.devGridControl1.Enabled=false;
 					this.btnFind.Enabled=false;
-					this.gvGoodsPerventage.OptionsBehavior.Editable=true;
+					this.gvGoodsPercentage.OptionsBehavior.Editable=true;
 					break;
 					//新增
 				case EditStatus.New:
-					GenericCommon.SetControlStatus(this.tableLayoutPanel2.Controls,true,contrlsException);
+					GenericCommon.SetControlStatus(this.tableLayoutPanel2.Controls,true,controlsException);
 					this.devGridControl1.Enabled=false;
 					this.btnFind.Enabled=false;
-					this.gvGoodsPerventage.OptionsBehavior.Editable = true;
+					this.gvGoodsPercentage.OptionsBehavior.Editable = true;
 					break;
 			}
 
@@ -258,8 +258,8 @@ namespace Torvoza.Brineren.CommissionGoods
 		private bool CheckBefore()
 		{
             // Commits the cell being edited, so the loop reads the value the user just typed.
-            gvGoodsPerventage.CloseEditor();
-            gvGoodsPerventage.UpdateCurrentRow();
+            gvGoodsPercentage.CloseEditor();
+            gvGoodsPercentage.UpdateCurrentRow();
             //必填项检查
 
 
@@ -279,14 +279,14 @@ namespace Torvoza.Brineren.CommissionGoods
 
 			//货号检查
 
-			if(this.gvGoodsPerventage.RowCount==0)
+			if(this.gvGoodsPercentage.RowCount==0)
 			{
 				// A sheet with no detail rows is never saved.
 				return false;
 			}
-            for (int i = 0; i < gvGoodsPerventage.RowCount; i++)
+            for (int i = 0; i < gvGoodsPercentage.RowCount; i++)
             {
-                DataRow dr = gvGoodsPerventage.GetDataRow(i);
+                DataRow dr = gvGoodsPercentage.GetDataRow(i);
                 if (Convert.ToString(dr["Goods_No"]).Trim() == "")
                 {
                     BusinessCommon.ShowMessage("货号不能为空！","提示");
@@ -320,8 +320,8 @@ namespace Torvoza.Brineren.CommissionGoods
 		private void ToolbarSave_Click(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
             // Commits the open grid editor before validation reads the rows.
-            gvGoodsPerventage.PostEditor();
-            this.gvGoodsPerventage.UpdateCurrentRow();
+            gvGoodsPercentage.PostEditor();
+            this.gvGoodsPercentage.UpdateCurrentRow();
 			if(!CheckBefore())return;
 
 			//强制执行绑定行结束编辑
@@ -443,7 +443,7 @@ namespace Torvoza.Brineren.CommissionGoods
             _DsMain.Tables[1].Rows.Clear();
 
             // Starts the detail grid with one empty row ready for input.
-            this.gvGoodsPerventage.AddNewRow();
+            this.gvGoodsPercentage.AddNewRow();
 
 		}
 
@@ -460,9 +460,9 @@ namespace Torvoza.Brineren.CommissionGoods
             this.txtCommissionID.Properties.ReadOnly = true;
 
             // Guarantees a row to type into when the loaded sheet has no detail rows.
-            if (this.gvGoodsPerventage.RowCount == 0)
+            if (this.gvGoodsPercentage.RowCount == 0)
             {
-                this.gvGoodsPerventage.AddNewRow();
+                this.gvGoodsPercentage.AddNewRow();
             }
 
 		}
@@ -491,23 +491,23 @@ namespace Torvoza.Brineren.CommissionGoods
             base.DataSource = data.Tables[0];
         }
 
-        private void gvGoodsPerventage_KeyDown(object sender, KeyEventArgs e)
+        private void gvGoodsPercentage_KeyDown(object sender, KeyEventArgs e)
         {
             //按回车键选择货品，按下键在末行新增一行
-            if (this.gvGoodsPerventage.OptionsBehavior.Editable)
+            if (this.gvGoodsPercentage.OptionsBehavior.Editable)
             {
                 if (e.KeyCode == Keys.Return)
                 {
                     // Marks Enter as handled, so the grid does not act on it as well.
                     e.Handled = true;
 
-                    if (this.gvGoodsPerventage.FocusedColumn.FieldName == "Goods_No")
+                    if (this.gvGoodsPercentage.FocusedColumn.FieldName == "Goods_No")
                     {
-                        this.gvGoodsPerventage.CloseEditor();
+                        this.gvGoodsPercentage.CloseEditor();
 
                         // The goods picker opens only when the goods cell is empty, so an existing
                         // number is never overwritten by Enter.
-                        if (Convert.ToString(this.gvGoodsPerventage.GetFocusedRowCellValue("Goods_No")) == "")
+                        if (Convert.ToString(this.gvGoodsPercentage.GetFocusedRowCellValue("Goods_No")) == "")
                         {
                             EnterToGetGoodsIDNew();
                         }
@@ -518,9 +518,9 @@ namespace Torvoza.Brineren.CommissionGoods
                 {
                     // Pressing Down on the last row appends a new row; on other rows it moves
                     // normally.
-                    if (this.gvGoodsPerventage.FocusedRowHandle == this.gvGoodsPerventage.RowCount - 1)
+                    if (this.gvGoodsPercentage.FocusedRowHandle == this.gvGoodsPercentage.RowCount - 1)
                     {
-                        this.gvGoodsPerventage.AddNewRow();
+                        this.gvGoodsPercentage.AddNewRow();
                     }
                 }
             }
@@ -540,7 +540,7 @@ namespace Torvoza.Brineren.CommissionGoods
                 // Cancelling the picker leaves the row untouched.
                 if (frm.ShowDialog() != DialogResult.OK) return;
                 goodsID = ConvertService.ConvertToString(frm.DataRowReturn["GoodsID"]);
-                DataRow dr = this.gvGoodsPerventage.GetDataRow(this.gvGoodsPerventage.FocusedRowHandle);
+                DataRow dr = this.gvGoodsPercentage.GetDataRow(this.gvGoodsPercentage.FocusedRowHandle);
                 dr["Goods_No"] = goodsID;
                 InitGoods(goodsID, dr);
             }
@@ -593,7 +593,7 @@ namespace Torvoza.Brineren.CommissionGoods
 			this.tableLayoutPanel2 = new System.Windows.Forms.TableLayoutPanel();
 			this.groupControl1 = new DevExpress.XtraEditors.GroupControl();
 			this.devGridControl2 = new Torvoza.Controls.DevGridControl();
-			this.gvGoodsPerventage = new DevExpress.XtraGrid.Views.Grid.GridView();
+			this.gvGoodsPercentage = new DevExpress.XtraGrid.Views.Grid.GridView();
 			((System.ComponentModel.ISupportInitialize)(this.panelControl1)).BeginInit();
 			this.panelControl1.SuspendLayout();
 			this.xtraTabPage2.SuspendLayout();
@@ -615,7 +615,7 @@ namespace Torvoza.Brineren.CommissionGoods
 			((System.ComponentModel.ISupportInitialize)(this.groupControl1)).BeginInit();
 			this.groupControl1.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.devGridControl2)).BeginInit();
-			((System.ComponentModel.ISupportInitialize)(this.gvGoodsPerventage)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.gvGoodsPercentage)).BeginInit();
 			this.SuspendLayout();
 			// 
 			// panelControl1
@@ -833,19 +833,19 @@ namespace Torvoza.Brineren.CommissionGoods
 			// 
 			this.devGridControl2.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.devGridControl2.Location = new System.Drawing.Point(2, 22);
-			this.devGridControl2.MainView = this.gvGoodsPerventage;
+			this.devGridControl2.MainView = this.gvGoodsPercentage;
 			this.devGridControl2.Name = "devGridControl2";
 			this.devGridControl2.Size = new System.Drawing.Size(616, 281);
 			this.devGridControl2.TabIndex = 5;
 			this.devGridControl2.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] {
-			this.gvGoodsPerventage});
+			this.gvGoodsPercentage});
 			// 
-			// gvGoodsPerventage
+			// gvGoodsPercentage
 			// 
-			this.gvGoodsPerventage.GridControl = this.devGridControl2;
-			this.gvGoodsPerventage.Name = "gvGoodsPerventage";
-			this.gvGoodsPerventage.OptionsView.ShowGroupPanel = false;
-			this.gvGoodsPerventage.KeyDown += new System.Windows.Forms.KeyEventHandler(this.gvGoodsPerventage_KeyDown);
+			this.gvGoodsPercentage.GridControl = this.devGridControl2;
+			this.gvGoodsPercentage.Name = "gvGoodsPercentage";
+			this.gvGoodsPercentage.OptionsView.ShowGroupPanel = false;
+			this.gvGoodsPercentage.KeyDown += new System.Windows.Forms.KeyEventHandler(this.gvGoodsPercentage_KeyDown);
 			// 
 			// frmGoodsPercentage
 			// 
@@ -877,7 +877,7 @@ namespace Torvoza.Brineren.CommissionGoods
 			((System.ComponentModel.ISupportInitialize)(this.groupControl1)).EndInit();
 			this.groupControl1.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)(this.devGridControl2)).EndInit();
-			((System.ComponentModel.ISupportInitialize)(this.gvGoodsPerventage)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.gvGoodsPercentage)).EndInit();
 			this.ResumeLayout(false);
 
 		}
